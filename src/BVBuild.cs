@@ -1,0 +1,9 @@
+public class BVBuild
+{
+	public enum QualityLevel
+	{
+		Low,
+		Medium,
+		High
+	}
+}

@@ -1,0 +1,9 @@
+namespace BVModels
+{
+	/// <summary>
+	/// The remote-save state of a bug pattern.
+	/// </summary>
+	public class BugState
+	{
+	}
+}

@@ -1,0 +1,10 @@
+public enum BunnyVisibleMeshState
+{
+	Animated,
+	StaticIdle,
+	StaticSleeping,
+	StaticSitting,
+	StaticTunnel,
+	StaticGem,
+	StaticReading
+}

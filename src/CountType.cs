@@ -1,0 +1,4 @@
+public enum CountType
+{
+	BugCollected
+}

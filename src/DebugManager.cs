@@ -1,0 +1,5 @@
+public class DebugManager : MonoSingletonNoCreate<DebugManager>
+{
+	public bool dontReloadCSVs;
+	public bool releaseMode;
+}

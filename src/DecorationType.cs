@@ -1,0 +1,6 @@
+public enum DecorationType
+{
+	Pipe,
+	Floor,
+	Wall
+}

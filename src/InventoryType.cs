@@ -1,0 +1,9 @@
+public enum InventoryType
+{
+	Plant,
+	SeedPacket,
+	Furniture,
+	Decoration,
+	Bunny,
+	StarStore
+}

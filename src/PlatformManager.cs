@@ -1,0 +1,4 @@
+public class PlatformManager : MonoSingletonNoCreate<PlatformManager>
+{
+	public BVBuild.QualityLevel qualityLevel = BVBuild.QualityLevel.High;
+}

@@ -1,0 +1,5 @@
+public class Popup_OK_Dialog : Popup
+{
+	public string dialogText;
+	public Button buttonRewardVideo;
+}

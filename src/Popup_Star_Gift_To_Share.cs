@@ -1,0 +1,5 @@
+public class Popup_Star_Gift_To_Share : Popup
+{
+	public Label labelDescription;
+	public Button buttonRewardVideo;
+}
