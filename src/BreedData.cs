@@ -113,6 +113,11 @@ public class BreedData : MonoBehaviour
 		instance = this;
 	}
 	
+	void OnEnable()
+	{
+		instance = this;
+	}
+	
 	void OnDisable()
 	{
 		instance = null;

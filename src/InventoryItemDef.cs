@@ -99,18 +99,19 @@ public class InventoryItemDef : FigEditableArrayItemBase
 	}
 	
 	/// <summary>
-	/// Writes one comma-separated line without a newline. inGamePrefab and iconAtlas must be set,
-	/// and for plants the chew prefab and both transform states too, or this throws.
+	/// Writes one comma-separated line without a newline; a name or description holding a comma,
+	/// quote or line break is quoted. inGamePrefab and iconAtlas must be set, and for plants the
+	/// chew prefab and both transform states too, or this throws.
 	/// </summary>
 	public void ExportProps(StreamWriter inWriter)
 	{
 		string returnString = string.Empty;
 
-		returnString += inGameName; 
+		returnString += QuoteCSV(inGameName); 
 		returnString += ",";
 		returnString += inGamePrefab.name;
 		returnString += ",";
-		returnString += description;
+		returnString += QuoteCSV(description);
 		returnString += ",";
 		returnString += infinite ? "1":"-1";
 		returnString += ",";
@@ -189,6 +190,13 @@ public class InventoryItemDef : FigEditableArrayItemBase
 		}
 
 		inWriter.Write(returnString);
+	}
+	
+	private static string QuoteCSV(string inText)
+	{
+		if (inText.IndexOfAny(new char[] { ',', '"', '\n', '\r' }) < 0)
+			return inText;
+		return "\"" + inText.Replace("\"", "\"\"") + "\"";
 	}
 }
 

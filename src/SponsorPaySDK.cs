@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 /// <summary>
@@ -253,15 +254,16 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK>
 	public void init(Action callback)
 	{
 		print("SponsorPaySDKDemo's Start invoked");
+		bool iOS = Application.platform == RuntimePlatform.IPhonePlayer;
 		if(MonoSingletonNoCreate<DebugManager>.instance.releaseMode)
 		{
-			appId = appId_Android;
-			securityToken = securityToken_Android;
+			appId = iOS ? appId_iOS : appId_Android;
+			securityToken = iOS ? securityToken_iOS : securityToken_Android;
 		}
 		else
 		{
-			appId = appId_Android_Test;
-			securityToken = securityToken_Android_Test;
+			appId = iOS ? appId_iOS_Test : appId_Android_Test;
+			securityToken = iOS ? securityToken_iOS_Test : securityToken_Android_Test;
 		}
 		
 		// Other players' dens get no SDK session. Their buttons are hidden and their timers
@@ -399,7 +401,7 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK>
 	
 	private void showVCSNotification(bool shownNotification)
 	{
-		sponsorPayPlugin.ShowVCSNotifications(showNotification);
+		sponsorPayPlugin.ShowVCSNotifications(shownNotification);
 	}
 	
 	private void reportActionCompletion(string actionId)
@@ -651,6 +653,9 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK>
 			ui.AddToLog("MBE Offer Status: " + mbeOffersStatus);
 		
 		Debug.Log("MBE Offer Status: " + mbeOffersStatus);
+		
+		// An error is handled as an answer with no offers, so the check is retried.
+		OnSPBrandEngageResponseReceived(false);
 	}
 
 	public void OnSPInterstitialResponseReceived(bool adsAvailable)
@@ -822,13 +827,13 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK>
 		tempKey = popupStarGift.localizedTitle.key;
 		popupStarGift.localizedTitle.key = string.Empty;
 		
-		if(rewardValue <= 1)
+		if(reward <= 1)
 		{
-			popupStarGift.titleLabel.text = rewardMessageTitle1 + " " + rewardValue + " " + rewardMessageTitle3;
+			popupStarGift.titleLabel.text = rewardMessageTitle1 + " " + reward + " " + rewardMessageTitle3;
 		}
 		else
 		{
-			popupStarGift.titleLabel.text = rewardMessageTitle1 + " " + rewardValue + " " + rewardMessageTitle2;
+			popupStarGift.titleLabel.text = rewardMessageTitle1 + " " + reward + " " + rewardMessageTitle2;
 		}
 		
 		
@@ -982,9 +987,9 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK>
 			string rewardGroupTimer = rewardVideoGroupTimer.ToString();
 			Debug.Log("Save Pref - Pref Name: " + prefsSaveName + ", User Id: " + userId + ", Timer: " + timeStamp.ToString() + ", Delay Time" + rewardGroupTimer + ", Reward Count: " + rewardCount + "?");
 			
-			// The pause path writes only the current user's record, overwriting any other players'
-			// records in the same key, and it does this regardless of countDownTimer.
-			PlayerPrefs.SetString(prefsSaveName, (userId + "," + timeStamp.ToString()  + "," + rewardGroupTimer + "," + rewardCount + "?"));
+			// SavePrefsTime keeps the other players' records, and the current user's only while a
+			// cooldown runs.
+			SavePrefsTime();
 			
 			CancelInvoke("CheckForAvailableRewardVideo");
 			CancelInvoke("countDownTimerUpdate");
@@ -1035,10 +1040,11 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK>
 		rewardVideoGroupTimer = GetRewardVideoGroupTimer(level);
 		
 		// The saved delay follows the same selection as GetLastCountDownTimer: the group timer
-		// whenever useGroupTimer is set, otherwise the per-video timer.
+		// while the offers status is "NO" or when only the group timer is used, otherwise the
+		// per-video timer.
 		string rewardGroupTimer = rewardVideoTimer.ToString();
 		
-		if(useRewardVideoTimer && useGroupTimer)
+		if(mbeOffersStatus == "NO" && useGroupTimer)
 		{
 			rewardGroupTimer = rewardVideoGroupTimer.ToString();
 		}
@@ -1052,7 +1058,7 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK>
 		{
 			if(timeStamps.Count == 0)
 			{
-				PlayerPrefs.SetString(prefsSaveName, userId + "," + timeStamp.ToString()  + "," + rewardGroupTimer + "," + rewardCount + "?");
+				PlayerPrefs.SetString(prefsSaveName, userId + "," + timeStamp.ToString(CultureInfo.InvariantCulture)  + "," + rewardGroupTimer + "," + rewardCount + "?");
 			}
 			else
 			{
@@ -1068,7 +1074,7 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK>
 				{
 				    if(key == userId)
 					{
-						save += key + "," + timeStamp.ToString()  + "," + rewardGroupTimer + "," + rewardCount + "?";
+						save += key + "," + timeStamp.ToString(CultureInfo.InvariantCulture)  + "," + rewardGroupTimer + "," + rewardCount + "?";
 						noUserData = false;
 					} 
 					else
@@ -1078,7 +1084,7 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK>
 				}
 				
 				if(noUserData)
-					save += userId + "," + timeStamp.ToString()  + "," + rewardGroupTimer + "," + rewardCount + "?";
+					save += userId + "," + timeStamp.ToString(CultureInfo.InvariantCulture)  + "," + rewardGroupTimer + "," + rewardCount + "?";
 				
 	   			PlayerPrefs.SetString(prefsSaveName, save);
 			}
@@ -1119,10 +1125,10 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK>
 		string[] parsedData = savedTimer.Split(new char[] { ',' });
 		if(parsedData.Length > 2)
 		{
-		 	// DateTime.Parse reads the culture-dependent text written by DateTime.ToString in
-		 	// SavePrefsTime. Saving and loading under different cultures can throw or misread the
-		 	// stamp.
-		 	timeStamp = DateTime.Parse(parsedData[0]);
+		 	// The stamp is written and read in the invariant culture, so a change of the device's
+		 	// language or region keeps it readable. A stamp saved in another form reads as long
+		 	// past, leaving no cooldown.
+		 	DateTime.TryParse(parsedData[0], CultureInfo.InvariantCulture, DateTimeStyles.None, out timeStamp);
 			
 			Debug.Log("Parse Saved Time: " + timeStamp);
 			

@@ -58,9 +58,11 @@ namespace SponsorPay
 
 	public class SponsorPayPlugin
 	{
-		// The stand-in's settings: whether an offer is available, how a shown video closes
-		// (CLOSE_FINISHED, CLOSE_ABORTED or ERROR) and the coins a currency request answers.
+		// The stand-in's settings: whether an offer is available, an error that an offer request
+		// answers instead when set, how a shown video closes (CLOSE_FINISHED, CLOSE_ABORTED or
+		// ERROR) and the coins a currency request answers.
 		public bool offersAvailable = true;
+		public string requestError;
 		public string closeStatus = "CLOSE_FINISHED";
 		public double deltaOfCoins;
 
@@ -85,7 +87,11 @@ namespace SponsorPay
 
 		public void RequestBrandEngageOffers(string inCredentialsToken, string inCurrencyName, bool inShowNotification, string inCurrencyId, string inPlacementId)
 		{
-			behaviour.Answer(delegate() { OnBrandEngageRequestResponseReceived?.Invoke(offersAvailable); });
+			string error = requestError;
+			if (error != null)
+				behaviour.Answer(delegate() { OnBrandEngageRequestErrorReceived?.Invoke(error); });
+			else
+				behaviour.Answer(delegate() { OnBrandEngageRequestResponseReceived?.Invoke(offersAvailable); });
 		}
 
 		public void StartBrandEngage()

@@ -252,8 +252,19 @@ namespace UnityEngine
 		Unknown
 	}
 
+	public enum RuntimePlatform
+	{
+		Android,
+		IPhonePlayer
+	}
+
 	public static class Application
 	{
+		/// <summary>
+		/// The device the game runs on; the host sets it.
+		/// </summary>
+		public static RuntimePlatform platform = RuntimePlatform.Android;
+
 		/// <summary>
 		/// The machine's UI language, read from LANG ("fr_FR.UTF-8" gives French).
 		/// </summary>

@@ -48,9 +48,12 @@ public class ItemDataTests : SceneTest
 	{
 		scene.Start();
 		
-		Assert.Equal("Dance Floor,DanceFloorHearts,A \"Dance Floor\" with hearts,-1,20,0,3,0,Furniture,icn_dance_floor_hearts", Export(FurnitureDefIds.DANCE_FLOOR_HEARTS));
+		Assert.Equal("Dance Floor,DanceFloorHearts,\"A \"\"Dance Floor\"\" with hearts\",-1,20,0,3,0,Furniture,icn_dance_floor_hearts", Export(FurnitureDefIds.DANCE_FLOOR_HEARTS));
 		Assert.Equal("Carrot,Carrot,A crunchy carrot,-1,2,0,1,0,Items,icn_carrot,CarrotPatch,,3,5,1,60,5,30,2,1,1,10,ChewCrumbs,0,-0.1,1,0,0.1", Export("1001"));
 		Assert.Equal("Wood Barrel Tunnel,Decoration,A tunnel of barrel staves,-1,15,0,3,0,Decorations,icn_pipe_wood_barrel,Pipe,WoodBarrel,WoodBarrelHidden", Export(DecorationDefIds.PIPE_WOOD_BARREL));
+		
+		scene.itemData.GetItemDefWithDefID("1001").inGameName = "Carrot, Orange";
+		Assert.StartsWith("\"Carrot, Orange\",Carrot,A crunchy carrot,-1,", Export("1001"));
 	}
 	
 	[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -72,11 +73,31 @@ public class RewardVideoTests : SceneTest
 	}
 	
 	[Fact]
-	public void NoOffersHideTheButtonsUntilTheRecheck()
+	public void AServerDrivenRewardShowsTheStarsGranted()
+	{
+		scene.assetBundleControl.downloadedCharts = new TextAsset[] { new TextAsset("DontUseTimer,UseRewardTimer,UseGroupTimer,ShowRewardCount,MinLevel,RewardGroupCount,RewardValue,RewardVideoTimer,RewardGroupTimer\n0,1,1,1,1,2,0,180,3600\n") { name = "AdControlChart" } };
+		scene.Start();
+		SponsorPayPluginMonoBehaviour.PluginInstance.deltaOfCoins = 15;
+		Time.Advance(3);
+		WatchAd();
+		Time.Advance(0);
+		Assert.Equal("You Got 15 Stars!", scene.popupStarGift.titleLabel.text);
+		scene.popupStarGift.buttonRewardVideo.Press();
+		Assert.Equal(15, scene.playerData.stars);
+	}
+	
+	[Fact]
+	public void AnErrorOrNoOffersHideTheButtonsUntilTheRecheck()
 	{
 		scene.Start();
-		SponsorPayPluginMonoBehaviour.PluginInstance.offersAvailable = false;
+		SponsorPayPluginMonoBehaviour.PluginInstance.requestError = "Network timeout";
 		Time.Advance(3);
+		Assert.False(button.gameObject.activeInHierarchy);
+		Assert.Contains("MBE Offer Status: Error:\nNetwork timeout", scene.uiLog.lines);
+		
+		SponsorPayPluginMonoBehaviour.PluginInstance.requestError = null;
+		SponsorPayPluginMonoBehaviour.PluginInstance.offersAvailable = false;
+		Time.Advance(180);
 		Assert.False(button.gameObject.activeInHierarchy);
 		
 		SponsorPayPluginMonoBehaviour.PluginInstance.offersAvailable = true;
@@ -85,6 +106,14 @@ public class RewardVideoTests : SceneTest
 		Time.Advance(1);
 		Assert.True(button.gameObject.activeInHierarchy);
 		Assert.Equal("Free Stars!", button.label.text);
+	}
+	
+	[Fact]
+	public void AnIPhoneStartsTheSDKWithItsOwnCredentials()
+	{
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		scene.Start();
+		Assert.Contains("App Id: YOUR_IOS_TEST_APP_ID", scene.uiLog.lines);
 	}
 	
 	[Fact]
@@ -102,21 +131,30 @@ public class RewardVideoTests : SceneTest
 	[Fact]
 	public void CooldownsAreKeptPerPlayerAcrossPauseAndSwitch()
 	{
-		PlayerPrefs.SetString("RewardVideoTimer", "player_2," + DateTime.Now + ",600,0?");
+		string player2 = "player_2," + DateTime.Now.ToString(CultureInfo.InvariantCulture) + ",600,0?";
+		PlayerPrefs.SetString("RewardVideoTimer", player2);
 		scene.Start();
 		Time.Advance(3);
-		WatchAd();
+		scene.sponsorPaySDK.gameObject.SendMessage("OnApplicationPause", true);
+		Assert.Equal(player2, PlayerPrefs.GetString("RewardVideoTimer"));
+		scene.sponsorPaySDK.gameObject.SendMessage("OnApplicationPause", false);
+		Time.Advance(3);
+		Assert.Equal("Free Stars!", button.label.text);
 		
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		WatchAd();
+		Assert.EndsWith(",180,0?", PlayerPrefs.GetString("RewardVideoTimer"));
 		scene.sponsorPaySDK.gameObject.SendMessage("OnApplicationPause", true);
 		string saved = PlayerPrefs.GetString("RewardVideoTimer");
-		Assert.StartsWith("player_1,", saved);
-		Assert.EndsWith(",7200,1?", saved);
+		Assert.StartsWith(player2 + "player_1,", saved);
+		Assert.EndsWith(",180,1?", saved);
 		Assert.False(button.gameObject.activeInHierarchy);
 		
+		CultureInfo.CurrentCulture = new CultureInfo("en-US");
 		scene.sponsorPaySDK.gameObject.SendMessage("OnApplicationPause", false);
 		Time.Advance(3);
 		Assert.True(button.gameObject.activeInHierarchy);
-		Assert.StartsWith("01:59:5", button.label.text);
+		Assert.StartsWith("00:02:5", button.label.text);
 		
 		scene.sponsorPaySDK.SwitchUser();
 		saved = PlayerPrefs.GetString("RewardVideoTimer");

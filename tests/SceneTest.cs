@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -17,6 +18,7 @@ public class SceneTest : IDisposable
 	private TextWriter standardOut = Console.Out;
 	private TextWriter standardError = Console.Error;
 	private string machineLanguage = Environment.GetEnvironmentVariable("LANG");
+	private CultureInfo machineCulture = CultureInfo.CurrentCulture;
 	
 	public SceneTest()
 	{
@@ -32,5 +34,7 @@ public class SceneTest : IDisposable
 		Console.SetOut(standardOut);
 		Console.SetError(standardError);
 		Environment.SetEnvironmentVariable("LANG", machineLanguage);
+		CultureInfo.CurrentCulture = machineCulture;
+		Application.platform = RuntimePlatform.Android;
 	}
 }
