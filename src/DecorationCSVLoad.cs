@@ -36,7 +36,7 @@ public class DecorationCSVLoad : CSVReaderItemBase
 			newDef.decorationQuest		= LoadString("DecorateQuestRef");
 			// Enum.Parse throws if the DecorationType column holds a name not in the enum, which
 			// aborts loading this chart.
-			newDef.decorationType 		= (DecorationType)(int)Enum.Parse(typeof(DecorationType), LoadString("DecorationType"));
+			newDef.decorationType 		= (DecorationType)Enum.Parse(typeof(DecorationType), LoadString("DecorationType"));
 			
 			if (newDef.decorationType == DecorationType.Pipe)
 			{

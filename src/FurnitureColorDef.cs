@@ -26,9 +26,9 @@ public class FurnitureColorDef : CSVReaderItemBase
 		defName 				= LoadString("DefName");
 		defID 					= LoadString("DefID");
 		
-		h = (float)LoadInt("H");
-		s = (float)LoadInt("S");
-		v = (float)LoadInt("V");
+		h = LoadInt("H");
+		s = LoadInt("S");
+		v = LoadInt("V");
 		
 		int r, g, b;
 		
