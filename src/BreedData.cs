@@ -467,10 +467,10 @@ public class BreedData : MonoBehaviour
 	public BreedSpeciesDef CombineSpecies(BreedSpeciesDef inFirstInputSpeciesDef, BreedSpeciesDef inSecondInputSpeciesDef)
 	{
         // Make sure the first few friends you make create cactus bunny to get that out of the way right away.
-        if (!MonoSingleton<QuestData>.instance.IsQuestComplete("266"))
+        if (!MonoSingleton<QuestData>.instance.IsQuestComplete(QuestDefIds.TUT_BABY_BUNNY))
         {
             Debug.Log("Forcing first bred bunny to be cactus bunny!");
-            return GetSpeciesDefWithID("147");
+            return GetSpeciesDefWithID(BunnySpeciesDefId.CACTUS);
         }
 
 		Debug.Log("Combine Species: " + inFirstInputSpeciesDef.defName + " and " + inSecondInputSpeciesDef.defName);
