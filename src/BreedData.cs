@@ -23,7 +23,7 @@ public class BreedData : MonoBehaviour
 	public int breedingFinishNowCost = 1;
 	
 	private Dictionary<string, CSVReaderItemBase> defCache = new Dictionary<string, CSVReaderItemBase>();
-    private Dictionary<string, InventoryItemDef> invTemDefCache = new Dictionary<string, InventoryItemDef>();
+    private Dictionary<string, InventoryItemDef> invItemDefCache = new Dictionary<string, InventoryItemDef>();
 
 	public bool initted = false;
 	
@@ -100,7 +100,7 @@ public class BreedData : MonoBehaviour
             // The caches are cleared last so that no lookup made during loading survives into
             // play.
             this.defCache.Clear();
-            this.invTemDefCache.Clear();
+            this.invItemDefCache.Clear();
 
             initted = true;
 		}

@@ -894,10 +894,10 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK>
 	{
 		level = PlayerData.instance.level;
 		
-		string chardUri = MonoSingleton<AssetBundleControl>.instance.GetCSVData("AdControlChart");
-		if(!string.IsNullOrEmpty(chardUri))
+		string chartData = MonoSingleton<AssetBundleControl>.instance.GetCSVData("AdControlChart");
+		if(!string.IsNullOrEmpty(chartData))
 		{
-		    adControlDef = CSVReader<AdControlDef>.LoadCSV("AdControl_1", chardUri).ToArray();
+		    adControlDef = CSVReader<AdControlDef>.LoadCSV("AdControl_1", chartData).ToArray();
 			
 			dontUseTimer 			= adControlDef[0].dontUseTimer; 
 			useRewardVideoTimer		= adControlDef[0].useRewardTimer;
@@ -984,8 +984,7 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK>
 		Debug.Log("Count Down Timer: " + countDownTimer);
 		if(paused)
 		{
-			string rewardGroupTimer = rewardVideoGroupTimer.ToString();
-			Debug.Log("Save Pref - Pref Name: " + prefsSaveName + ", User Id: " + userId + ", Timer: " + timeStamp.ToString() + ", Delay Time" + rewardGroupTimer + ", Reward Count: " + rewardCount + "?");
+			Debug.Log("Save Pref - Pref Name: " + prefsSaveName + ", User Id: " + userId + ", Timer: " + timeStamp.ToString() + ", Delay Time" + rewardVideoGroupTimer + ", Reward Count: " + rewardCount + "?");
 			
 			// SavePrefsTime keeps the other players' records, and the current user's only while a
 			// cooldown runs.
@@ -1042,15 +1041,15 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK>
 		// The saved delay follows the same selection as GetLastCountDownTimer: the group timer
 		// while the offers status is "NO" or when only the group timer is used, otherwise the
 		// per-video timer.
-		string rewardGroupTimer = rewardVideoTimer.ToString();
+		string delayTime = rewardVideoTimer.ToString();
 		
 		if(mbeOffersStatus == "NO" && useGroupTimer)
 		{
-			rewardGroupTimer = rewardVideoGroupTimer.ToString();
+			delayTime = rewardVideoGroupTimer.ToString();
 		}
 		else if(!useRewardVideoTimer && useGroupTimer)
 		{
-			rewardGroupTimer = rewardVideoGroupTimer.ToString();
+			delayTime = rewardVideoGroupTimer.ToString();
 		}
 		
 		
@@ -1058,7 +1057,7 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK>
 		{
 			if(timeStamps.Count == 0)
 			{
-				PlayerPrefs.SetString(prefsSaveName, userId + "," + timeStamp.ToString(CultureInfo.InvariantCulture)  + "," + rewardGroupTimer + "," + rewardCount + "?");
+				PlayerPrefs.SetString(prefsSaveName, userId + "," + timeStamp.ToString(CultureInfo.InvariantCulture)  + "," + delayTime + "," + rewardCount + "?");
 			}
 			else
 			{
@@ -1074,7 +1073,7 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK>
 				{
 				    if(key == userId)
 					{
-						save += key + "," + timeStamp.ToString(CultureInfo.InvariantCulture)  + "," + rewardGroupTimer + "," + rewardCount + "?";
+						save += key + "," + timeStamp.ToString(CultureInfo.InvariantCulture)  + "," + delayTime + "," + rewardCount + "?";
 						noUserData = false;
 					} 
 					else
@@ -1084,7 +1083,7 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK>
 				}
 				
 				if(noUserData)
-					save += userId + "," + timeStamp.ToString(CultureInfo.InvariantCulture)  + "," + rewardGroupTimer + "," + rewardCount + "?";
+					save += userId + "," + timeStamp.ToString(CultureInfo.InvariantCulture)  + "," + delayTime + "," + rewardCount + "?";
 				
 	   			PlayerPrefs.SetString(prefsSaveName, save);
 			}
@@ -1165,7 +1164,7 @@ public class SponsorPaySDK : MonoSingleton<SponsorPaySDK>
 					string[] parsedData = timerString.Split(new char[] { ',' });
 					if(parsedData.Length > 0)
 					{
-						// Each "?"-separated record is "userId,timeStamp,groupTimer,rewardCount".
+						// Each "?"-separated record is "userId,timeStamp,delayTime,rewardCount".
 						// The record is rebuilt without the user id, in the form parseSavedTimer
 						// expects. A record with fewer than four comma fields throws here, because
 						// only Length > 0 is checked.
