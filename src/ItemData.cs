@@ -167,40 +167,40 @@ public class ItemData : MonoSingleton<ItemData>
 		switch (inType)
 		{
 			case InventoryType.Plant:
-				List<InventoryItemDef> tempDefs = new List<InventoryItemDef>();
-				tempDefs.AddRange( this.veggieDefs);
-				tempDefs.Add( newDef );
-				this.veggieDefs = tempDefs.ToArray();
+				List<InventoryItemDef> veggieDefList = new List<InventoryItemDef>();
+				veggieDefList.AddRange( this.veggieDefs);
+				veggieDefList.Add( newDef );
+				this.veggieDefs = veggieDefList.ToArray();
 				break;				
 			case InventoryType.SeedPacket:
-				List<InventoryItemDef> tempDefs2 = new List<InventoryItemDef>();
-				tempDefs2.AddRange( this.seedDefs);
-				tempDefs2.Add( newDef );
-				this.seedDefs = tempDefs2.ToArray();
+				List<InventoryItemDef> seedDefList = new List<InventoryItemDef>();
+				seedDefList.AddRange( this.seedDefs);
+				seedDefList.Add( newDef );
+				this.seedDefs = seedDefList.ToArray();
 				break;
 			case InventoryType.Furniture:
-				List<InventoryItemDef> tempDefs4 = new List<InventoryItemDef>();
-				tempDefs4.AddRange( this.furnitureDefs);
-				tempDefs4.Add( newDef );
-				this.furnitureDefs = tempDefs4.ToArray();
+				List<InventoryItemDef> furnitureDefList = new List<InventoryItemDef>();
+				furnitureDefList.AddRange( this.furnitureDefs);
+				furnitureDefList.Add( newDef );
+				this.furnitureDefs = furnitureDefList.ToArray();
 				break;
 			case InventoryType.Decoration:
-				List<InventoryItemDef> tempDefs5 = new List<InventoryItemDef>();
-				tempDefs5.AddRange( this.decorationDefs);
-				tempDefs5.Add( newDef );
-				this.decorationDefs = tempDefs5.ToArray();
+				List<InventoryItemDef> decorationDefList = new List<InventoryItemDef>();
+				decorationDefList.AddRange( this.decorationDefs);
+				decorationDefList.Add( newDef );
+				this.decorationDefs = decorationDefList.ToArray();
 				break;
 			case InventoryType.Bunny:
-				List<InventoryItemDef> tempDefs6 = new List<InventoryItemDef>();
-				tempDefs6.AddRange( this.bunnyDefs);
-				tempDefs6.Add( newDef );
-				this.bunnyDefs = tempDefs6.ToArray();
+				List<InventoryItemDef> bunnyDefList = new List<InventoryItemDef>();
+				bunnyDefList.AddRange( this.bunnyDefs);
+				bunnyDefList.Add( newDef );
+				this.bunnyDefs = bunnyDefList.ToArray();
 				break;			
 			case InventoryType.StarStore:
-				List<InventoryItemDef> tempDefs7 = new List<InventoryItemDef>();
-				tempDefs7.AddRange( this.starStoreDefs );
-				tempDefs7.Add( newDef );
-				this.starStoreDefs = tempDefs7.ToArray();
+				List<InventoryItemDef> starStoreDefList = new List<InventoryItemDef>();
+				starStoreDefList.AddRange( this.starStoreDefs );
+				starStoreDefList.Add( newDef );
+				this.starStoreDefs = starStoreDefList.ToArray();
 				break;
 		}
 		return newDef;
